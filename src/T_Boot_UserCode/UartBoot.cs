@@ -287,7 +287,7 @@ namespace T_Boot_UserCode
                             returnLength = TFU.TfuBootGetFilePacket(BootFileName, 0, user_out);
                             if (returnLength == 0)
                             {
-                                Ymodem.ModemResponse(BootSerialPort, Ymodem.EOT);
+                                Ymodem.ModemResponse(BootSerialPort, Ymodem.YMOD_EOT);
                                 UartBootStatus = UartBootStatusT.ubs_sending_end;
                             }
                             else
@@ -310,7 +310,7 @@ namespace T_Boot_UserCode
                             returnLength = TFU.TfuBootGetFilePacket(BootFileName, FirewareFilePacketNumber, user_out);
                             if (returnLength == 0)
                             {
-                                Ymodem.ModemResponse(BootSerialPort, Ymodem.EOT);
+                                Ymodem.ModemResponse(BootSerialPort, Ymodem.YMOD_EOT);
                                 UartBootStatus = UartBootStatusT.ubs_sending_end;
                             }
                             else
@@ -326,7 +326,7 @@ namespace T_Boot_UserCode
                                 returnLength = TFU.TfuBootGetFilePacket(BootFileName, FirewareFilePacketNumber, user_out);
                                 if (returnLength == 0)
                                 {
-                                    Ymodem.ModemResponse(BootSerialPort, Ymodem.EOT);
+                                    Ymodem.ModemResponse(BootSerialPort, Ymodem.YMOD_EOT);
                                     UartBootStatus = UartBootStatusT.ubs_sending_end;
                                 }
                                 else
@@ -340,7 +340,7 @@ namespace T_Boot_UserCode
                         // A NAK after EOT gets EOT again, per the YMODEM end handshake.
                         if (response == Ymodem.ModemResponseT.mr_nack)
                         {
-                            Ymodem.ModemResponse(BootSerialPort, Ymodem.EOT);
+                            Ymodem.ModemResponse(BootSerialPort, Ymodem.YMOD_EOT);
                         }
                         else if (response == Ymodem.ModemResponseT.mr_ack)
                         {
