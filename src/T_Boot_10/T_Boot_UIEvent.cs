@@ -23,7 +23,28 @@ namespace T_Boot_10
             InitializeComponent();
             status_text_output = StatusTextBox;
             download_progress = DownloadProcess;
-            
+
+            // Mono's SerialPort never raises DataReceived, so there the UI thread polls the port.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Timer poll = new Timer(components);
+                poll.Interval = 1;
+                poll.Tick += delegate
+                {
+                    int waiting = 0;
+                    try
+                    {
+                        waiting = Com.IsOpen ? Com.BytesToRead : 0;
+                    }
+                    catch (IOException)
+                    {
+                        // The device is gone, as when a cable is pulled: stop polling it.
+                        Com.Close();
+                    }
+                    if (waiting > 0) UartBootIsr(Com, null);
+                };
+                poll.Start();
+            }
 
             // ENABLE_MCU_AUTO_RUN is a const-like false here, so the update button stays disabled
             // until ConnectSerialPort opens a port.
