@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Ports;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -15,6 +17,7 @@ namespace T_Boot_10.Tests
         [SetUp]
         public void OpenForm()
         {
+            Cable.Open();
             form = new T_Boot_UIEvent();
             form.Show();
             Application.DoEvents();
@@ -89,6 +92,160 @@ namespace T_Boot_10.Tests
             File.Delete(path);
             Assert.AreEqual(path, Field<TextBox>("FirewareFile").Text);
             StringAssert.Contains("Firmware: APP, Version: 1.2", form.StatusTextBox.Text);
+        }
+
+        /// <summary>
+        /// Opens Serial Port Select's list and closes it on the named port.
+        /// </summary>
+        private void ChoosePort(string name)
+        {
+            ComboBox select = Field<ComboBox>("ComPortSelect");
+            select.DroppedDown = true;
+            if (!select.Items.Contains(name)) select.Items.Add(name);
+            select.SelectedItem = name;
+            select.DroppedDown = false;
+        }
+
+        /// <summary>
+        /// Plays the board for one update as the board stand-in does: 'C', then ACK each good block
+        /// (adding 'C' after the header), NAK the first EOT, ACK and 'C' the second, ACK the
+        /// closing block. The blocks whose arrival index is in nak get a NAK instead. Returns
+        /// the data of every block in arrival order.
+        /// </summary>
+        private static List<byte[]> PlayBoard(params int[] nak)
+        {
+            List<byte[]> blocks = new List<byte[]>();
+            bool header = true;
+            int eots = 0;
+            Cable.Send((byte)'C');
+            while (true)
+            {
+                byte start = Cable.Read(1)[0];
+                if (start == Ymodem.YMOD_EOT)
+                {
+                    if (++eots == 1) Cable.Send(0x15);
+                    else Cable.Send(0x06, (byte)'C');
+                    continue;
+                }
+                Assert.AreEqual(0x01, start);
+                byte[] frame = Cable.Read(132);
+                Assert.AreEqual(0xFF - frame[0], frame[1]);
+                byte[] data = new byte[128];
+                Array.Copy(frame, 2, data, 0, 128);
+                byte sum = 0;
+                foreach (byte b in data) sum ^= b;
+                Assert.AreEqual(new byte[] { sum, sum }, new byte[] { frame[130], frame[131] });
+                blocks.Add(data);
+                if (Array.IndexOf(nak, blocks.Count - 1) >= 0) Cable.Send(0x15);
+                else if (eots == 2) { Cable.Send(0x06); return blocks; }
+                else if (header) { Cable.Send(0x06, (byte)'C'); header = false; }
+                else Cable.Send(0x06);
+            }
+        }
+
+        /// <summary>
+        /// Writes a .tfu with the header "APP 1.2" and the image, then presses Firmware Update on
+        /// the cable's port. Returns the file's path.
+        /// </summary>
+        private string StartUpdate(byte[] image)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "update.tfu");
+            using (FileStream file = File.Create(path))
+            {
+                file.Write(System.Text.Encoding.ASCII.GetBytes("APP 1.2             "), 0, 20);
+                file.Write(image, 0, image.Length);
+            }
+            ChoosePort(Cable.PortName);
+            Field<TextBox>("FirewareFile").Text = path;
+            Field<Button>("FirmwareUpdate").PerformClick();
+            return path;
+        }
+
+        /// <summary>
+        /// 300 bytes: three blocks, the last one zero padded.
+        /// </summary>
+        private static byte[] Image()
+        {
+            byte[] image = new byte[300];
+            new Random(7).NextBytes(image);
+            return image;
+        }
+
+        private static byte[] Part(byte[] image, int offset, int count)
+        {
+            byte[] part = new byte[128];
+            Array.Copy(image, offset, part, 0, Math.Min(count, image.Length - offset));
+            return part;
+        }
+
+        [Test]
+        public void OpeningThePortListShowsTheCablePort()
+        {
+            ComboBox select = Field<ComboBox>("ComPortSelect");
+            select.DroppedDown = true;
+            CollectionAssert.Contains(select.Items, Cable.PortName);
+            select.DroppedDown = false;
+        }
+
+        [Test]
+        public void ChoosingAPortOpensItAndEnablesUpdateOnlyWhenItOpens()
+        {
+            ChoosePort("/dev/ttyUSB_missing");
+            Assert.IsFalse(Field<Button>("FirmwareUpdate").Enabled);
+            ChoosePort(Cable.PortName);
+            Assert.IsTrue(Field<SerialPort>("Com").IsOpen);
+            Assert.IsTrue(Field<Button>("FirmwareUpdate").Enabled);
+        }
+
+        [Test]
+        public void UpdateSendsTheHeaderAndImageByteForByte()
+        {
+            byte[] image = Image();
+            string path = StartUpdate(image);
+            List<byte[]> blocks = PlayBoard();
+            Cable.PumpUntil(() => !T_Boot_UIEvent.FirmwareStartEnable);
+            File.Delete(path);
+
+            Assert.AreEqual(5, blocks.Count);
+            Assert.AreEqual(Part(System.Text.Encoding.ASCII.GetBytes("APP 1.2             "), 0, 20), blocks[0]);
+            for (int i = 0; i < 3; i++) Assert.AreEqual(Part(image, i * 128, 128), blocks[i + 1]);
+            Assert.AreEqual(new byte[128], blocks[4]);
+            StringAssert.EndsWith("Update Firmware successful. reboot receiver to run.\n", form.StatusTextBox.Text);
+            Assert.AreEqual(100, Field<ProgressBar>("DownloadProcess").Value);
+        }
+
+        [Test]
+        public void IdleTBootAnswersWhatTheBoardSendsWithAck()
+        {
+            ChoosePort(Cable.PortName);
+            Cable.Send((byte)'C');
+            Assert.AreEqual(new byte[] { 0x06 }, Cable.Read(1));
+        }
+
+        [Test]
+        public void NakMakesTBootResendTheSameBlock()
+        {
+            byte[] image = Image();
+            string path = StartUpdate(image);
+            List<byte[]> blocks = PlayBoard(0, 2);
+            Cable.PumpUntil(() => !T_Boot_UIEvent.FirmwareStartEnable);
+            File.Delete(path);
+
+            Assert.AreEqual(7, blocks.Count);
+            Assert.AreEqual(blocks[0], blocks[1]);
+            Assert.AreEqual(Part(image, 0, 128), blocks[2]);
+            Assert.AreEqual(Part(image, 0, 128), blocks[3]);
+            Assert.AreEqual(Part(image, 128, 128), blocks[4]);
+        }
+
+        [Test]
+        public void UpdateWithAMissingFileStops()
+        {
+            ChoosePort(Cable.PortName);
+            Field<TextBox>("FirewareFile").Text = "/nonexistent/missing.tfu";
+            Field<Button>("FirmwareUpdate").PerformClick();
+            StringAssert.EndsWith("Can not open the Firmware!\n", form.StatusTextBox.Text);
+            Assert.IsFalse(T_Boot_UIEvent.FirmwareStartEnable);
         }
     }
 }
