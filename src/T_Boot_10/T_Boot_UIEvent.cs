@@ -23,7 +23,7 @@ namespace T_Boot_10
             InitializeComponent();
             status_text_output = StatusTextBox;
             download_progress = DownloadProcess;
-
+            
             // Mono's SerialPort never raises DataReceived, so there the UI thread polls the port.
             if (Type.GetType("Mono.Runtime") != null)
             {
