@@ -143,38 +143,46 @@ namespace T_Boot_10.Tests
             }
         }
 
-        /// <summary>
-        /// Writes a .tfu with the header "APP 1.2" and the image, then presses Firmware Update on
-        /// the cable's port. Returns the file's path.
-        /// </summary>
-        private string StartUpdate(byte[] image)
-        {
-            string path = Path.Combine(Path.GetTempPath(), "update.tfu");
-            using (FileStream file = File.Create(path))
-            {
-                file.Write(System.Text.Encoding.ASCII.GetBytes("APP 1.2             "), 0, 20);
-                file.Write(image, 0, image.Length);
-            }
-            ChoosePort(Cable.PortName);
-            Field<TextBox>("FirewareFile").Text = path;
-            Field<Button>("FirmwareUpdate").PerformClick();
-            return path;
-        }
+        private const string Header = "APP 1.2             ";
 
         /// <summary>
         /// 300 bytes: three blocks, the last one zero padded.
         /// </summary>
-        private static byte[] Image()
+        private static readonly byte[] Image = new byte[300];
+
+        static T_Boot_UIEventTests()
         {
-            byte[] image = new byte[300];
-            new Random(7).NextBytes(image);
-            return image;
+            new Random(7).NextBytes(Image);
         }
 
-        private static byte[] Part(byte[] image, int offset, int count)
+        /// <summary>
+        /// Writes a .tfu of Header and Image, presses Firmware Update on the cable's port and plays
+        /// the board (see PlayBoard) until T-Boot is done. Returns the blocks that arrived.
+        /// </summary>
+        private List<byte[]> Update(params int[] nak)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "update.tfu");
+            using (FileStream file = File.Create(path))
+            {
+                file.Write(System.Text.Encoding.ASCII.GetBytes(Header), 0, 20);
+                file.Write(Image, 0, Image.Length);
+            }
+            ChoosePort(Cable.PortName);
+            Field<TextBox>("FirewareFile").Text = path;
+            Field<Button>("FirmwareUpdate").PerformClick();
+            List<byte[]> blocks = PlayBoard(nak);
+            Cable.PumpUntil(() => !T_Boot_UIEvent.FirmwareStartEnable);
+            File.Delete(path);
+            return blocks;
+        }
+
+        /// <summary>
+        /// The 128-byte block of bytes that starts at offset, zero padded.
+        /// </summary>
+        private static byte[] Part(byte[] bytes, int offset)
         {
             byte[] part = new byte[128];
-            Array.Copy(image, offset, part, 0, Math.Min(count, image.Length - offset));
+            Array.Copy(bytes, offset, part, 0, Math.Min(128, bytes.Length - offset));
             return part;
         }
 
@@ -200,15 +208,11 @@ namespace T_Boot_10.Tests
         [Test]
         public void UpdateSendsTheHeaderAndImageByteForByte()
         {
-            byte[] image = Image();
-            string path = StartUpdate(image);
-            List<byte[]> blocks = PlayBoard();
-            Cable.PumpUntil(() => !T_Boot_UIEvent.FirmwareStartEnable);
-            File.Delete(path);
+            List<byte[]> blocks = Update();
 
             Assert.AreEqual(5, blocks.Count);
-            Assert.AreEqual(Part(System.Text.Encoding.ASCII.GetBytes("APP 1.2             "), 0, 20), blocks[0]);
-            for (int i = 0; i < 3; i++) Assert.AreEqual(Part(image, i * 128, 128), blocks[i + 1]);
+            Assert.AreEqual(Part(System.Text.Encoding.ASCII.GetBytes(Header), 0), blocks[0]);
+            for (int i = 0; i < 3; i++) Assert.AreEqual(Part(Image, i * 128), blocks[i + 1]);
             Assert.AreEqual(new byte[128], blocks[4]);
             StringAssert.EndsWith("Update Firmware successful. reboot receiver to run.\n", form.StatusTextBox.Text);
             Assert.AreEqual(100, Field<ProgressBar>("DownloadProcess").Value);
@@ -225,17 +229,13 @@ namespace T_Boot_10.Tests
         [Test]
         public void NakMakesTBootResendTheSameBlock()
         {
-            byte[] image = Image();
-            string path = StartUpdate(image);
-            List<byte[]> blocks = PlayBoard(0, 2);
-            Cable.PumpUntil(() => !T_Boot_UIEvent.FirmwareStartEnable);
-            File.Delete(path);
+            List<byte[]> blocks = Update(0, 2);
 
             Assert.AreEqual(7, blocks.Count);
             Assert.AreEqual(blocks[0], blocks[1]);
-            Assert.AreEqual(Part(image, 0, 128), blocks[2]);
-            Assert.AreEqual(Part(image, 0, 128), blocks[3]);
-            Assert.AreEqual(Part(image, 128, 128), blocks[4]);
+            Assert.AreEqual(Part(Image, 0), blocks[2]);
+            Assert.AreEqual(Part(Image, 0), blocks[3]);
+            Assert.AreEqual(Part(Image, 128), blocks[4]);
         }
 
         [Test]
