@@ -104,6 +104,6 @@ class Board
         port.Close();
         File.WriteAllBytes(args[1], image.ToArray());
         string[] information = Encoding.ASCII.GetString(header, 0, 20).Trim(' ', '\0').Split(new char[] { ' ' }, 2);
-        Console.WriteLine("Firmware: {0}, Version: {1}, {2} bytes", information[0], information[1], image.Length);
+        Console.WriteLine("Firmware: {0}, Version: {1}, {2} bytes", information[0], information.Length > 1 ? information[1] : "", image.Length);
     }
 }

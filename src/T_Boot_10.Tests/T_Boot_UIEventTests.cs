@@ -79,11 +79,13 @@ namespace T_Boot_10.Tests
             Assert.IsInstanceOf<About>(seen);
         }
 
-        [Test]
-        public void LoadingAFileShowsItsNameAndVersion()
+        /// <summary>
+        /// Loads a file that starts with contents through the folder button's file dialog.
+        /// </summary>
+        private void Load(string contents)
         {
             string path = Path.Combine(Path.GetTempPath(), "load.tfu");
-            File.WriteAllText(path, "APP 1.2             image");
+            File.WriteAllText(path, contents);
             AnswerDialog(Field<Button>("LoadFirmware").PerformClick, delegate(Form dialog)
             {
                 dialog.ActiveControl.Text = path;
@@ -91,7 +93,16 @@ namespace T_Boot_10.Tests
             });
             File.Delete(path);
             Assert.AreEqual(path, Field<TextBox>("FirewareFile").Text);
+        }
+
+        [Test]
+        public void LoadingAFileShowsItsNameAndVersion()
+        {
+            Load("APP 1.2             image");
             StringAssert.Contains("Firmware: APP, Version: 1.2", form.StatusTextBox.Text);
+            // A header with no space shows its 20 bytes as the name and no version.
+            Load("APPLICATION_IMAGE_12image");
+            StringAssert.EndsWith("Firmware: APPLICATION_IMAGE_12, Version: \n", form.StatusTextBox.Text);
         }
 
         /// <summary>

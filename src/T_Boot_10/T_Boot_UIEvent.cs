@@ -88,11 +88,10 @@ namespace T_Boot_10
 
                 string information_array_string = Encoding.ASCII.GetString(information_array, 0, 20);
                 // The header is space separated, name first and version second, e.g. "APP 1.2"
-                // splits into "APP" and "1.2". A header with no space leaves only one element, so
-                // information[1] would throw.
+                // splits into "APP" and "1.2". A header with no space shows an empty version.
                 String[] information = information_array_string.Split(new Char[]{' '}, 100);
 
-                UartBoot.UartBootPrintf("Firmware: " + information[0] + ", Version: " + information[1] + "\n");
+                UartBoot.UartBootPrintf("Firmware: " + information[0] + ", Version: " + (information.Length > 1 ? information[1] : "") + "\n");
             }
         }
 
