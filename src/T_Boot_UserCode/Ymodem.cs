@@ -65,14 +65,14 @@ namespace T_Boot_UserCode
             if(tempData == 0)return 0;
             if (tempData > buf_size)
             {
-                input.Read(FifoData, 0, buf_size);
+                tempData = input.Read(FifoData, 0, buf_size);
                 for(int i=0;i<buf_size;i++)
                     scr[i] = FifoData[i];
-                return buf_size;
+                return tempData;
             }
             else
             {
-                input.Read(FifoData, 0, tempData);
+                tempData = input.Read(FifoData, 0, tempData);
                 for (int i = 0; i < buf_size; i++)
                     scr[i] = FifoData[i];
                 return tempData;
