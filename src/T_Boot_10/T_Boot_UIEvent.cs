@@ -80,16 +80,16 @@ namespace T_Boot_10
                 // sent as the YMODEM header packet by TFU.
                 FileStream file_stream = File.OpenRead(FirewareFile.Text);
 
-                byte[] information_array = new byte[20];
-                file_stream.Read(information_array, 0, 20);
+                byte[] information_array = new byte[TFU.FIRMWARE_HEADER_BYTES];
+                file_stream.Read(information_array, 0, TFU.FIRMWARE_HEADER_BYTES);
                 file_stream.Close();
 
 
 
-                string information_array_string = Encoding.ASCII.GetString(information_array, 0, 20);
+                string information_array_string = Encoding.ASCII.GetString(information_array, 0, TFU.FIRMWARE_HEADER_BYTES);
                 // The header is space separated, name first and version second, e.g. "APP 1.2"
                 // splits into "APP" and "1.2". A header with no space shows an empty version.
-                String[] information = information_array_string.Split(new Char[]{' '}, 100);
+                String[] information = information_array_string.Split(new Char[]{TFU.FIRMWARE_INFORMATION_SPILT}, 100);
 
                 UartBoot.UartBootPrintf("Firmware: " + information[0] + ", Version: " + (information.Length > 1 ? information[1] : "") + "\n");
             }
