@@ -136,14 +136,14 @@ namespace T_Boot_10
             {
                 // While idle the incoming bytes are drained so they do not pile up in the receive
                 // buffer.
-                Com.ReadExisting();;
+                Com.ReadExisting();
             }
             else
             {
                 Com.ReadExisting();
                 // Outside a transfer, every received chunk is discarded and answered with byte
                 // 0x06.
-                Ymodem.ModemResponse(Com, 0x06);
+                Ymodem.ModemResponse(Com, Ymodem.YMOD_ACK);
             }
             
         }
