@@ -32,7 +32,7 @@ namespace T_Boot_10
             this.Com = new System.IO.Ports.SerialPort(this.components);
             this.DownloadProcess = new System.Windows.Forms.ProgressBar();
             this.Menu = new System.Windows.Forms.MenuStrip();
-            this.aboutaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.StatusBox.SuspendLayout();
             this.FirmwareBox.SuspendLayout();
@@ -197,20 +197,20 @@ namespace T_Boot_10
             this.Menu.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.Menu.GripMargin = new System.Windows.Forms.Padding(2, 5, 0, 10);
             this.Menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.aboutaToolStripMenuItem});
+            this.helpToolStripMenuItem});
             this.Menu.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
             this.Menu.Location = new System.Drawing.Point(0, 0);
             this.Menu.Name = "Menu";
             this.Menu.Size = new System.Drawing.Size(584, 25);
             this.Menu.TabIndex = 29;
             // 
-            // aboutaToolStripMenuItem
+            // helpToolStripMenuItem
             // 
-            this.aboutaToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.aboutToolStripMenuItem});
-            this.aboutaToolStripMenuItem.Name = "aboutaToolStripMenuItem";
-            this.aboutaToolStripMenuItem.Size = new System.Drawing.Size(47, 21);
-            this.aboutaToolStripMenuItem.Text = "Help";
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Size = new System.Drawing.Size(47, 21);
+            this.helpToolStripMenuItem.Text = "Help";
             // 
             // aboutToolStripMenuItem
             // 
@@ -263,7 +263,7 @@ namespace T_Boot_10
         private System.Windows.Forms.ProgressBar DownloadProcess;
         private System.Windows.Forms.TextBox FirewareFile;
         private System.Windows.Forms.Button LoadFirmware;
-        private System.Windows.Forms.ToolStripMenuItem aboutaToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.MenuStrip Menu;
     }
